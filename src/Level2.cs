@@ -1,0 +1,174 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Same flow as Level1, with 10 and 12 second star limits and the win raised by WinScript.
+/// </summary>
+public class Level2 : MonoBehaviour
+{
+    public GameObject winPanel;
+    public GameObject pausePanel;
+    public GameObject requestPanel;
+    public GameObject hintPanel;
+
+    public Button pauseButton;
+
+    public GameObject star1, star2, star3;
+    public Animator star1Anim, star2Anim, star3Anim;
+    public Animator winPanelAnim;
+
+    public Text requestText;
+    public Text timeText;
+    public Text hintText;
+
+    public float timeCount;
+
+    [SerializeField]
+    public float timeCheck, threeStarTime = 10f, twoStarTime = 12f;
+
+    public bool isWin;
+
+    int nextLevel;
+    int winStar;
+
+    void Start()
+    {
+        // Index 1, so SaveGameData unlocks index 2.
+        GameManagers.instance.currentLevel = 1;
+        nextLevel = GameManagers.instance.currentLevel + 1;
+
+        hintText.text = requestText.text = "Move Blue Ball to Black Ball";
+        Invoke("ShowRequestWhenGameStart", 0.25f);
+        Invoke("HideRequestWhenGameStart", 2.0f);
+    }
+
+    /// <summary>
+    /// Any trigger entry on this object also wins, next to the path through WinScript.
+    /// </summary>
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        isWin = true;
+        GameManagers.instance.isGamePause = true;
+
+        pauseButton.interactable = false;
+
+        StartCoroutine(HowToWin());
+    }
+
+    public IEnumerator HowToWin()
+    {
+        if (isWin == true)
+        {
+            // Unlike Level1, the pause button is left visible during the win panel.
+            winPanel.SetActive(true);
+            winPanelAnim.Play("FadeIn");
+
+            yield return new WaitForSeconds(1.0f);
+
+            // Exactly 10 or 12 seconds matches no branch and winStar stays at its previous value.
+            if (timeCount < threeStarTime)
+            {
+                winStar = 3;
+                star1.SetActive(true);
+                star2.SetActive(true);
+                star3.SetActive(true);
+
+                star1Anim.Play("FadeIn");
+                yield return new WaitForSeconds(0.25f);
+                star3Anim.Play("FadeIn");
+                yield return new WaitForSeconds(0.5f);
+                star2Anim.Play("Star2FadeIn");
+            }
+            else if (timeCount > threeStarTime && timeCount < twoStarTime)
+            {
+                winStar = 2;
+                star1.SetActive(true);
+                star3.SetActive(true);
+
+                star1Anim.Play("FadeIn");
+                yield return new WaitForSeconds(0.25f);
+                star3Anim.Play("FadeIn");
+            }
+            else if (timeCount > twoStarTime)
+            {
+                winStar = 1;
+                star1.SetActive(true);
+
+                star1Anim.Play("FadeIn");
+            }
+
+            // Stores the result for index 1 and unlocks index 2.
+            GameManagers.instance.SaveGameData(winStar);
+        }
+    }
+
+    void Update()
+    {
+        if (GameManagers.instance.isGamePause)
+        {
+            return;
+        }
+
+        if (!isWin)
+        {
+            timeCount += Time.deltaTime;
+            timeText.text = "Time: " + timeCount.ToString("f0");
+        }
+    }
+
+    public void ShowRequestWhenGameStart()
+    {
+        GameManagers.instance.isGamePause = true;
+        pauseButton.interactable = false;
+
+        requestPanel.SetActive(true);
+    }
+
+    public void HideRequestWhenGameStart()
+    {
+        GameManagers.instance.isGamePause = false;
+        pauseButton.interactable = true;
+
+        requestPanel.SetActive(false);
+    }
+
+    public void TogglePausePanel()
+    {
+        GameManagers.instance.isGamePause = !GameManagers.instance.isGamePause;
+        pausePanel.SetActive(!pausePanel.activeSelf);
+    }
+
+    public void RestartLevel()
+    {
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+    }
+
+    public void ShowHint()
+    {
+        pausePanel.SetActive(false);
+        hintPanel.SetActive(true);
+    }
+
+    public void HideHint()
+    {
+        if (GameManagers.instance.isGamePause)
+        {
+            GameManagers.instance.isGamePause = false;
+        }
+
+        hintPanel.SetActive(false);
+    }
+
+    public void GoToLevelScene()
+    {
+        SceneManager.LoadScene("LevelMenu");
+    }
+
+    public void GoToNextLevel()
+    {
+        SceneManager.LoadScene("Level" + nextLevel);
+    }
+}
