@@ -75,8 +75,8 @@ public class Level1 : MonoBehaviour
             // Stars are shown one second after the panel fades in.
             yield return new WaitForSeconds(1.0f);
 
-            // Under 5 seconds gives three stars and under 7 gives two; strict comparisons at both
-            // ends mean exactly 5 or 7 matches none of the branches.
+            // Under 5 seconds gives three stars and under 7 gives two; exactly 5 gives two and
+            // exactly 7 gives one.
             if (timeCount < threeStarTime)
             {
                 winStar = 3;
@@ -90,7 +90,7 @@ public class Level1 : MonoBehaviour
                 yield return new WaitForSeconds(0.5f);
                 star2Anim.Play("Star2FadeIn");
             }
-            else if (timeCount > threeStarTime && timeCount < twoStarTime)
+            else if (timeCount >= threeStarTime && timeCount < twoStarTime)
             {
                 winStar = 2;
                 star1.SetActive(true);
@@ -100,7 +100,7 @@ public class Level1 : MonoBehaviour
                 yield return new WaitForSeconds(0.25f);
                 star3Anim.Play("FadeIn");
             }
-            else if (timeCount > twoStarTime)
+            else if (timeCount >= twoStarTime)
             {
                 winStar = 1;
                 star1.SetActive(true);
@@ -108,7 +108,6 @@ public class Level1 : MonoBehaviour
                 star1Anim.Play("FadeIn");
             }
 
-            // Saves whatever winStar holds, which stays 0 if no branch matched.
             GameManagers.instance.SaveGameData(winStar);
         }
     }

@@ -62,13 +62,13 @@ public class Level2 : MonoBehaviour
     {
         if (isWin == true)
         {
-            // Unlike Level1, the pause button is left visible during the win panel.
+            pauseButton.gameObject.SetActive(false);
             winPanel.SetActive(true);
             winPanelAnim.Play("FadeIn");
 
             yield return new WaitForSeconds(1.0f);
 
-            // Exactly 10 or 12 seconds matches no branch and winStar stays at its previous value.
+            // Exactly 10 seconds gives two stars and exactly 12 gives one.
             if (timeCount < threeStarTime)
             {
                 winStar = 3;
@@ -82,7 +82,7 @@ public class Level2 : MonoBehaviour
                 yield return new WaitForSeconds(0.5f);
                 star2Anim.Play("Star2FadeIn");
             }
-            else if (timeCount > threeStarTime && timeCount < twoStarTime)
+            else if (timeCount >= threeStarTime && timeCount < twoStarTime)
             {
                 winStar = 2;
                 star1.SetActive(true);
@@ -92,7 +92,7 @@ public class Level2 : MonoBehaviour
                 yield return new WaitForSeconds(0.25f);
                 star3Anim.Play("FadeIn");
             }
-            else if (timeCount > twoStarTime)
+            else if (timeCount >= twoStarTime)
             {
                 winStar = 1;
                 star1.SetActive(true);

@@ -72,7 +72,7 @@ public class Level3 : MonoBehaviour
                 yield return new WaitForSeconds(0.5f);
                 star2Anim.Play("Star2FadeIn");
             }
-            else if (timeCount - 3 > threeStarTime && timeCount - 3 < twoStarTime)
+            else if (timeCount - 3 >= threeStarTime && timeCount - 3 < twoStarTime)
             {
                 winStar = 2;
                 star1.SetActive(true);
@@ -82,7 +82,7 @@ public class Level3 : MonoBehaviour
                 yield return new WaitForSeconds(0.25f);
                 star3Anim.Play("FadeIn");
             }
-            else if (timeCount - 3 > twoStarTime)
+            else if (timeCount - 3 >= twoStarTime)
             {
                 winStar = 1;
                 star1.SetActive(true);

@@ -56,8 +56,8 @@ public class Level4 : MonoBehaviour
 
             yield return new WaitForSeconds(1.0f);
 
-            // Under 5 seconds gives three stars and under 7 gives two; exactly 5 or 7 seconds
-            // matches no branch.
+            // Under 5 seconds gives three stars and under 7 gives two; exactly 5 gives two and
+            // exactly 7 gives one.
             if (timeCount < threeStarTime)
             {
                 winStar = 3;
@@ -71,7 +71,7 @@ public class Level4 : MonoBehaviour
                 yield return new WaitForSeconds(0.5f);
                 star2Anim.Play("Star2FadeIn");
             }
-            else if (timeCount > threeStarTime && timeCount < twoStarTime)
+            else if (timeCount >= threeStarTime && timeCount < twoStarTime)
             {
                 winStar = 2;
                 star1.SetActive(true);
@@ -81,7 +81,7 @@ public class Level4 : MonoBehaviour
                 yield return new WaitForSeconds(0.25f);
                 star3Anim.Play("FadeIn");
             }
-            else if (timeCount > twoStarTime)
+            else if (timeCount >= twoStarTime)
             {
                 winStar = 1;
                 star1.SetActive(true);

@@ -80,7 +80,7 @@ public class Level5 : MonoBehaviour
                 yield return new WaitForSeconds(0.5f);
                 star2Anim.Play("Star2FadeIn");
             }
-            else if (timeCount > threeStarTime && timeCount < twoStarTime)
+            else if (timeCount >= threeStarTime && timeCount < twoStarTime)
             {
                 winStar = 2;
                 star1.SetActive(true);
@@ -89,7 +89,7 @@ public class Level5 : MonoBehaviour
                 yield return new WaitForSeconds(0.25f);
                 star3Anim.Play("FadeIn");
             }
-            else if (timeCount > twoStarTime)
+            else if (timeCount >= twoStarTime)
             {
                 winStar = 1;
                 star1.SetActive(true);

@@ -86,7 +86,7 @@ public class Level7 : MonoBehaviour {
 				yield return new WaitForSeconds(0.5f);
 				star2Anim.Play("Star2FadeIn");
 			}
-			else if(timeCount > threeStarTime && timeCount < twoStarTime)
+			else if(timeCount >= threeStarTime && timeCount < twoStarTime)
 			{
 				winStar = 2;
 				star1.SetActive(true);
@@ -95,7 +95,7 @@ public class Level7 : MonoBehaviour {
 				yield return new WaitForSeconds(0.25f);
 				star3Anim.Play("FadeIn");
 			}
-			else if(timeCount > twoStarTime)
+			else if(timeCount >= twoStarTime)
 			{
 				winStar = 1;
 				star1.SetActive(true);
