@@ -51,10 +51,11 @@ public class LevelTests : EngineTest
         level.GoToNextLevel();
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
         SceneManager.LoadScene("Level0");
-        GameObject.Find("Level1").GetComponent<Level1>().RestartLevel();
-        Assert.Equal("Level0", SceneManager.GetActiveScene().name);
         level = GameObject.Find("Level1").GetComponent<Level1>();
-        level.GoToLevelScene();
+        level.RestartLevel();
+        Assert.True(level == null);
+        Assert.Equal("Level0", SceneManager.GetActiveScene().name);
+        GameObject.Find("Level1").GetComponent<Level1>().GoToLevelScene();
         Assert.Equal("LevelMenu", SceneManager.GetActiveScene().name);
     }
 

@@ -1,7 +1,6 @@
 // Stands in for the Unity engine: vectors, rotations, colours and the maths that the game's scripts
 // call, with real arithmetic.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -86,11 +85,6 @@ namespace UnityEngine
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
         }
     }
 
