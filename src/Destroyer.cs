@@ -4,10 +4,10 @@ public class Destroyer : MonoBehaviour
 {
     void OnTriggerEnter2D(Collider2D other)
     {
-        // Anything tagged "Cup" survives. Every other collider is removed 2 s after entering.
+        // Anything tagged "Cup" survives. Every other object is removed 2 s after entering.
         if (other.tag != "Cup")
         {
-            Destroy(other, 2);
+            Destroy(other.gameObject, 2);
         }
 
     }

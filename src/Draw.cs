@@ -40,6 +40,11 @@ public class Draw : MonoBehaviour {
 			return;
 		}
 
+		// The press is taken before the cut-off below can return, so a stroke may start under it.
+		if(Input.GetMouseButtonDown(0))
+		{
+			isMousePress = true;
+		}
 		if(Input.GetMouseButton(0))
 		{
 			mousePostion = Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -52,15 +57,13 @@ public class Draw : MonoBehaviour {
 				return;
 			}
 		}
-		if(Input.GetMouseButtonDown(0))
-		{
-			isMousePress = true;
-		}
 		if(Input.GetMouseButtonUp(0))
 		{
 			isMousePress = false;
-			if(pointsList.Count < 1)
+			// A press made while paused started no stroke, so its points are dropped.
+			if(pointsList.Count < 1 || draw == null)
 			{
+				pointsList.Clear();
 				return;
 			}
 			endPoint = Camera.main.ScreenToViewportPoint(Input.mousePosition);
@@ -116,10 +119,10 @@ public class Draw : MonoBehaviour {
 		line.material = new Material(Shader.Find("Diffuse"));
 		line.SetColors(Color.black, Color.black);
 		line.SetWidth(0.2f, 0.2f);
-		int points = pointsList.Count - 1;
+		int points = pointsList.Count;
 		line.SetVertexCount(points);
 
-		for(int i = 0; i < pointsList.Count - 1; i++)
+		for(int i = 0; i < pointsList.Count; i++)
 		{
 			line.SetPosition(i, pointsList[i]);
 		}

@@ -77,6 +77,12 @@ public class DrawLineAndCollider : MonoBehaviour
         if(Input.GetMouseButtonUp(0))
         {
             isMousePress = false;
+            // A press made while paused started no stroke, so its points are dropped.
+            if (draw == null)
+            {
+                pointsList.Clear();
+                return;
+            }
             endPoint = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 
             // Colliders are built from pointsList before it is cleared below; reversing the order
@@ -132,13 +138,11 @@ public class DrawLineAndCollider : MonoBehaviour
         line.SetWidth(.2f, .2f);
 
         //keo toi day la het danh sach doi voi 1 net ve => trong pointsl theo trinh tu thoi gian o1->on
-        int lineCount = pointsList.Count - 1;
+        int lineCount = pointsList.Count;
 
-        // Vertex count is one less than the point count, so the newest point is drawn on the next
-        // frame.
         line.SetVertexCount(lineCount);
 
-        for (int i = 0; i < pointsList.Count - 1; i++)
+        for (int i = 0; i < pointsList.Count; i++)
         {
             line.SetPosition(i, pointsList[i]);
         }

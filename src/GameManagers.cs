@@ -112,9 +112,11 @@ public class GameManagers : MonoBehaviour
             levelStars[currentLevel] = stars;
         }
 
-        // Unlocks the following level; for the last level currentLevel + 1 is past the end of
-        // levels.
-        levels[currentLevel + 1] = true;
+        // Unlocks the following level; the last level has none, so only its stars are saved.
+        if (currentLevel + 1 < levels.Length)
+        {
+            levels[currentLevel + 1] = true;
+        }
 
         Save();
     }

@@ -38,8 +38,8 @@ public class Level1 : MonoBehaviour
     {
         // Level scripts set the current level by index, which is the index SaveGameData writes.
         GameManagers.instance.currentLevel = 0;
-        // Scene names carry a one-based number, so "Level" + nextLevel loads the scene after this
-        // one.
+        // Scene names carry the zero-based index, this one being "Level0", so "Level" + nextLevel
+        // loads the scene after this one.
         nextLevel = GameManagers.instance.currentLevel + 1;
 
         hintText.text = requestText.text = "Draw something on the Screen!";

@@ -37,7 +37,7 @@ public class Level3 : MonoBehaviour
 
     void Start()
     {
-        // Index 2; GoToNextLevel loads "Level3" + 1, the scene named Level4.
+        // Index 2; GoToNextLevel loads "Level" + 3, the scene of the fourth level.
         GameManagers.instance.currentLevel = 2;
         nextLevel = GameManagers.instance.currentLevel + 1;
 

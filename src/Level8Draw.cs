@@ -52,9 +52,11 @@ public class Level8Draw : MonoBehaviour {
 		if(Input.GetMouseButtonUp(0))
 		{
 			isMousePress = false;
-			// A release with no recorded points creates no collider or falling body.
-			if(pointsList.Count < 1)
+			// A release with no recorded points, or after a press made while paused, creates no
+			// collider or falling body; the points of such a press are dropped.
+			if(pointsList.Count < 1 || draw == null)
 			{
+				pointsList.Clear();
 				return;
 			}
 			endPoint = Camera.main.ScreenToViewportPoint(Input.mousePosition);
@@ -99,10 +101,10 @@ public class Level8Draw : MonoBehaviour {
 		line.material = new Material(Shader.Find("Diffuse"));
 		line.SetColors(Color.black, Color.black);
 		line.SetWidth(0.2f, 0.2f);
-		int points = pointsList.Count - 1;
+		int points = pointsList.Count;
 		line.SetVertexCount(points);
 
-		for(int i = 0; i < pointsList.Count - 1; i++)
+		for(int i = 0; i < pointsList.Count; i++)
 		{
 			line.SetPosition(i, pointsList[i]);
 		}

@@ -14,6 +14,8 @@ public class WinLevel3Script : MonoBehaviour
     public GameObject level3Controller;
 
     bool check;
+    // The countdown under way, null while none is.
+    Coroutine countdown;
 
     // Use this for initialization
     void Start()
@@ -37,8 +39,12 @@ public class WinLevel3Script : MonoBehaviour
     {
         check = false;
         countdownText.gameObject.SetActive(false);
-        // Setting countdownTime away from 0 makes a countdown already running skip the win when it
-        // ends.
+        // Leaving stops the countdown under way, so it cannot win later.
+        if (countdown != null)
+        {
+            StopCoroutine(countdown);
+            countdown = null;
+        }
         countdownTime = 1f;
 
     }
@@ -46,12 +52,11 @@ public class WinLevel3Script : MonoBehaviour
     // Update is called once per frame
     void Update()
     {       
-        if (check == true)
+        // One countdown at a time; it starts again only after something has left the cup.
+        if (check == true && countdown == null)
         {
             countdownText.gameObject.SetActive(true);
-            // Starts a new coroutine every frame while something is inside, so several countdowns
-            // overlap.
-            StartCoroutine(waitTime());
+            countdown = StartCoroutine(waitTime());
         }    
     }
 

@@ -51,8 +51,7 @@ public class DrawingTests : EngineTest
         Assert.True(line.useWorldSpace);
         Assert.Equal(Color.black, line.startColor);
         Assert.Equal(0.2f, line.startWidth);
-        // Every recorded point but the newest.
-        Assert.Equal(points.Take(4), Enumerable.Range(0, line.positionCount).Select(line.GetPosition));
+        Assert.Equal(points, Enumerable.Range(0, line.positionCount).Select(line.GetPosition));
 
         Release();
         Assert.False(body.isKinematic);
@@ -82,16 +81,24 @@ public class DrawingTests : EngineTest
         Assert.NotNull(GameObject.Find("Obj1"));
     }
 
-    [Fact]
-    public void Nothing_is_recorded_or_drawn_while_the_game_is_paused()
+    [Theory]
+    [InlineData(typeof(DrawLineAndCollider))]
+    [InlineData(typeof(Draw))]
+    [InlineData(typeof(Level8Draw))]
+    public void A_press_made_while_paused_draws_nothing_and_leaves_the_next_stroke_whole(Type drawer)
     {
-        new GameObject("Drawing").AddComponent<DrawLineAndCollider>();
+        new GameObject("Drawing").AddComponent(drawer);
         GameManagers.instance.isGamePause = true;
 
-        Hold(new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 0f));
+        Hold(new Vector3(0f, 0f, 0f));
+        GameManagers.instance.isGamePause = false;
+        Hold(new Vector3(1f, 1f, 0f), new Vector3(2f, 2f, 0f));
         Release();
-
         Assert.Null(GameObject.Find("Obj0"));
+
+        Hold(new Vector3(0f, 3f, 0f), new Vector3(1f, 3f, 0f));
+        Release();
+        Assert.Equal(1, GameObject.Find("Obj0").transform.childCount);
     }
 
     [Fact]
@@ -99,7 +106,8 @@ public class DrawingTests : EngineTest
     {
         GameObject drawing = new GameObject("Drawing");
         drawing.AddComponent<Draw>();
-        Vector3[] dip = { new Vector3(0f, 0f, 0f), new Vector3(1f, -0.25f, 0f), new Vector3(2f, 0f, 0f) };
+        // A stroke may start below the cut-off.
+        Vector3[] dip = { new Vector3(0f, -0.25f, 0f), new Vector3(1f, 0f, 0f), new Vector3(2f, -0.25f, 0f), new Vector3(3f, 0f, 0f) };
 
         Hold(new Vector3(0f, -1f, 0f));
         Release();
@@ -113,6 +121,6 @@ public class DrawingTests : EngineTest
         new GameObject("Drawing").AddComponent<Level8Draw>();
         Hold(dip);
         Release();
-        Assert.Equal(2, GameObject.Find("Obj0").transform.childCount);
+        Assert.Equal(3, GameObject.Find("Obj0").transform.childCount);
     }
 }

@@ -136,7 +136,14 @@ public class LevelTests : EngineTest
         WinLevel3Script cup = new GameObject("Cup").AddComponent<WinLevel3Script>();
         cup.level3Controller = level.gameObject;
         Scenes.Wire(cup);
-        Player.Run(5f, Step);
+        Player.Run(2f, Step);
+
+        // Leaving the cup stops the countdown.
+        Touch(cup, "Cup");
+        Player.Run(0.5f, Step);
+        cup.gameObject.SendMessage("OnTriggerExit2D", null);
+        Player.Run(3f, Step);
+        Assert.False(level.winPanel.activeSelf);
 
         Touch(cup, "Cup");
         List<string> shown = new List<string>();
@@ -151,9 +158,11 @@ public class LevelTests : EngineTest
         }
         Assert.Equal(new[] { "3", "2", "1", "0" }, shown);
         Player.Run(2f, Step);
+        // One countdown, so the win is raised once.
+        Assert.Single(level.winPanelAnim.played);
 
-        // About 6.5 s in all, which would give two stars without the 3 s off.
-        Assert.InRange(level.timeCount, 6f, 7f);
+        // Just over 7 s in all, which would give one star without the 3 s off.
+        Assert.InRange(level.timeCount, 7f, 7.5f);
         Assert.Equal(3, GameManagers.instance.levelStars[2]);
     }
 

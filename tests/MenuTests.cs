@@ -24,11 +24,15 @@ public class MenuTests : EngineTest
         manager.currentLevel = 0;
         manager.SaveGameData(2);
         manager.SaveGameData(1);
+        // The last level has no level after it to unlock.
+        manager.currentLevel = manager.levels.Length - 1;
+        manager.SaveGameData(3);
         Player.Reset();
         SceneManager.LoadScene("MainMenu");
 
         Assert.NotSame(manager, GameManagers.instance);
         Assert.Equal(2, GameManagers.instance.levelStars[0]);
+        Assert.Equal(3, GameManagers.instance.levelStars[19]);
         Assert.Equal(new[] { true, true, false }, GameManagers.instance.levels.Take(3));
     }
 

@@ -80,7 +80,7 @@ public class ScenePieceTests : EngineTest
     }
 
     [Fact]
-    public void The_destroyer_removes_a_collider_other_than_the_cup_two_seconds_later()
+    public void The_destroyer_removes_an_object_other_than_the_cup_two_seconds_later()
     {
         GameObject destroyer = new GameObject("Destroyer");
         destroyer.AddComponent<Destroyer>();
@@ -96,7 +96,7 @@ public class ScenePieceTests : EngineTest
         Player.Run(Step, Step);
 
         Assert.True(ball == null);
-        Assert.Null(ball.gameObject.GetComponent<BoxCollider2D>());
+        Assert.True(ball.gameObject == null);
         Assert.True(cupCollider != null);
     }
 }

@@ -115,8 +115,12 @@ namespace UnityEngine
             delayed.Add(new Delayed { due = Time.time + delay, sequence = sequence++, frame = frameCount, owner = owner, coroutine = coroutine, action = action });
         }
 
-        internal static void Resume(MonoBehaviour owner, IEnumerator routine)
+        internal static void Resume(MonoBehaviour owner, IEnumerator routine, Coroutine coroutine)
         {
+            if (coroutine.stopped)
+            {
+                return;
+            }
             try
             {
                 if (!routine.MoveNext())
@@ -130,7 +134,7 @@ namespace UnityEngine
                 return;
             }
             WaitForSeconds wait = routine.Current as WaitForSeconds;
-            Schedule(owner, wait == null ? 0f : wait.seconds, true, () => Resume(owner, routine));
+            Schedule(owner, wait == null ? 0f : wait.seconds, true, () => Resume(owner, routine, coroutine));
         }
 
         static List<MonoBehaviour> Behaviours()
@@ -149,6 +153,11 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
 
         public static float time { get; internal set; }
+    }
+
+    public sealed class Coroutine
+    {
+        internal bool stopped;
     }
 
     public sealed class WaitForSeconds
