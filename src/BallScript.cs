@@ -23,7 +23,7 @@ public class BallScript : MonoBehaviour
         // Contacts with anything not tagged as one of the two balls are ignored.
         if(other.gameObject.tag == "Red Ball" || other.gameObject.tag == "Blue Ball")
         {
-            GameObject effect = Instantiate(particle, other.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(particle, other.transform.position, Quaternion.identity);
         }
     }
 }

@@ -119,8 +119,7 @@ public class Draw : MonoBehaviour {
 		line.material = new Material(Shader.Find("Diffuse"));
 		line.SetColors(Color.black, Color.black);
 		line.SetWidth(0.2f, 0.2f);
-		int points = pointsList.Count;
-		line.SetVertexCount(points);
+		line.SetVertexCount(pointsList.Count);
 
 		for(int i = 0; i < pointsList.Count; i++)
 		{

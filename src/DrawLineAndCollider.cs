@@ -138,9 +138,7 @@ public class DrawLineAndCollider : MonoBehaviour
         line.SetWidth(.2f, .2f);
 
         //keo toi day la het danh sach doi voi 1 net ve => trong pointsl theo trinh tu thoi gian o1->on
-        int lineCount = pointsList.Count;
-
-        line.SetVertexCount(lineCount);
+        line.SetVertexCount(pointsList.Count);
 
         for (int i = 0; i < pointsList.Count; i++)
         {

@@ -220,7 +220,7 @@ public class GameManagers : MonoBehaviour
         }
         catch(System.Exception e)
         {
-            Debug.Log(e.Message.ToString());
+            Debug.Log(e.Message);
         }
         finally
         {
