@@ -8,10 +8,10 @@ public class CameraFollow : MonoBehaviour
 {
     public Transform lookAt;
 
-    private Vector3 offet;
+    private Vector3 offset;
     private Vector3 desiredPos;
 
-    private Vector2 touchPostion;
+    private Vector2 touchPosition;
 
     private float swipeResistance = 200f;
     private float smoothSpeed = 7f;
@@ -22,7 +22,7 @@ public class CameraFollow : MonoBehaviour
     {
         // Offset starts behind and above the target, for example (0, 3, -5) with the default
         // distance and height.
-        offet = new Vector3(0, offsetY, -1 * distance);
+        offset = new Vector3(0, offsetY, -1 * distance);
     }
 
     private void Update()
@@ -38,13 +38,13 @@ public class CameraFollow : MonoBehaviour
 
         if (Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1))
         {
-            touchPostion = Input.mousePosition;
+            touchPosition = Input.mousePosition;
         }
 
         if (Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1))
         {
             // Positive delta means the pointer moved left between press and release.
-            float delta = touchPostion.x - Input.mousePosition.x;
+            float delta = touchPosition.x - Input.mousePosition.x;
             Debug.Log(delta + "");
             // Only drags wider than swipeResistance pixels count, so a plain click never rotates
             // the camera.
@@ -64,7 +64,7 @@ public class CameraFollow : MonoBehaviour
 
     private void FixedUpdate()
     {
-        desiredPos = lookAt.position + offet;
+        desiredPos = lookAt.position + offset;
 
         // The lerp factor is 7 times the frame time, so the camera closes a fixed share of the gap
         // each step instead of snapping.
@@ -79,11 +79,11 @@ public class CameraFollow : MonoBehaviour
         {
             // Each call turns the offset 90 degrees, so four slides in one direction bring it back
             // to the start.
-            offet = Quaternion.Euler(0, 90, 0) * offet;
+            offset = Quaternion.Euler(0, 90, 0) * offset;
         }
         else
         {
-            offet = Quaternion.Euler(0, -90, 0) * offet;
+            offset = Quaternion.Euler(0, -90, 0) * offset;
         }
     }
 }

@@ -14,7 +14,7 @@ public class Draw : MonoBehaviour {
 	Rigidbody2D body;
 
 	bool isMousePress;
-	Vector3 mousePostion;
+	Vector3 mousePosition;
 	Vector3 endPoint;
 
 	[SerializeField]
@@ -47,12 +47,12 @@ public class Draw : MonoBehaviour {
 		}
 		if(Input.GetMouseButton(0))
 		{
-			mousePostion = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			mousePostion.z = 0;
+			mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			mousePosition.z = 0;
 			// Points at or below y = -0.25 are not recorded, and returning here skips the rest of
 			// Update for this frame.
-			if (mousePostion.y > -0.25f) {
-				pointsList.Add(mousePostion);
+			if (mousePosition.y > -0.25f) {
+				pointsList.Add(mousePosition);
 			} else {
 				return;
 			}
@@ -146,10 +146,10 @@ public class Draw : MonoBehaviour {
 			boxCollider.transform.parent = line.transform;
 
 			//điều chỉnh box-collider
-			float lenght = Vector3.Distance(lines[i].startPoint, lines[i].endPoint);
+			float length = Vector3.Distance(lines[i].startPoint, lines[i].endPoint);
 			Vector3 midPoint = (lines[i].startPoint + lines[i].endPoint) / 2;
 			boxCollider.transform.position = midPoint;
-			boxCollider.size = new Vector2(lenght, 0.2f);
+			boxCollider.size = new Vector2(length, 0.2f);
 			// Near-zero segments from repeated mouse positions are disabled instead of given an
 			// angle.
 			if(boxCollider.size.x <= 0.001f)

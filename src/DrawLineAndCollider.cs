@@ -26,7 +26,7 @@ public class DrawLineAndCollider : MonoBehaviour
 
     bool isMousePress = false;
 
-    private Vector3 mousePostion;
+    private Vector3 mousePosition;
 
     Vector3 endPoint;
 
@@ -62,10 +62,10 @@ public class DrawLineAndCollider : MonoBehaviour
 
         if(Input.GetMouseButton(0))
         {
-            mousePostion = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // Z is flattened to 0 so all points lie on the 2D physics plane.
-            mousePostion.z = 0;
-            pointsList.Add(mousePostion);             
+            mousePosition.z = 0;
+            pointsList.Add(mousePosition);             
             
         }
 

@@ -13,7 +13,7 @@ public class Level8Draw : MonoBehaviour {
 	Rigidbody2D body;
 
 	bool isMousePress;
-	Vector3 mousePostion;
+	Vector3 mousePosition;
 	Vector3 endPoint;
 
 	[SerializeField]
@@ -41,9 +41,9 @@ public class Level8Draw : MonoBehaviour {
 
 		if(Input.GetMouseButton(0))
 		{
-			mousePostion = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			mousePostion.z = 0;
-			pointsList.Add(mousePostion);
+			mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			mousePosition.z = 0;
+			pointsList.Add(mousePosition);
 		}
 		if(Input.GetMouseButtonDown(0))
 		{
@@ -124,10 +124,10 @@ public class Level8Draw : MonoBehaviour {
 			boxCollider.transform.parent = line.transform;
 
 			//điều chỉnh box-collider
-			float lenght = Vector3.Distance(lines[i].startPoint, lines[i].endPoint);
+			float length = Vector3.Distance(lines[i].startPoint, lines[i].endPoint);
 			Vector3 midPoint = (lines[i].startPoint + lines[i].endPoint) / 2;
 			boxCollider.transform.position = midPoint;
-			boxCollider.size = new Vector2(lenght, 0.2f);
+			boxCollider.size = new Vector2(length, 0.2f);
 			// Near-zero segments from repeated mouse positions are disabled instead of given an
 			// angle.
 			if(boxCollider.size.x <= 0.001f)
