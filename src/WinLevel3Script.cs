@@ -13,7 +13,7 @@ public class WinLevel3Script : MonoBehaviour
 
     public GameObject level3Controller;
 
-    bool check;
+    bool isSomethingInCup;
     // The countdown under way, null while none is.
     Coroutine countdown;
 
@@ -26,18 +26,18 @@ public class WinLevel3Script : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        check = true;
+        isSomethingInCup = true;
         
     }
 
     void OnTriggerStay2D(Collider2D other)
     {
-        check = true;
+        isSomethingInCup = true;
     }
 
     void OnTriggerExit2D(Collider2D other)
     {
-        check = false;
+        isSomethingInCup = false;
         countdownText.gameObject.SetActive(false);
         // Leaving stops the countdown under way, so it cannot win later.
         if (countdown != null)
@@ -53,7 +53,7 @@ public class WinLevel3Script : MonoBehaviour
     void Update()
     {       
         // One countdown at a time; it starts again only after something has left the cup.
-        if (check == true && countdown == null)
+        if (isSomethingInCup == true && countdown == null)
         {
             countdownText.gameObject.SetActive(true);
             countdown = StartCoroutine(waitTime());

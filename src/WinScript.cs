@@ -7,7 +7,7 @@ public class WinScript : MonoBehaviour
 {
     public GameObject level2Controller;
 
-    private Level2 go;
+    private Level2 level2;
 
     void OnTriggerEnter2D(Collider2D other)
     {
@@ -15,9 +15,9 @@ public class WinScript : MonoBehaviour
         {
             Debug.Log("check");
             // Sets isWin before starting HowToWin, which does nothing while isWin is false.
-            go = level2Controller.GetComponent<Level2>();
-            go.isWin = true;
-            StartCoroutine(go.HowToWin());
+            level2 = level2Controller.GetComponent<Level2>();
+            level2.isWin = true;
+            StartCoroutine(level2.HowToWin());
         }
     }
 }
